@@ -183,6 +183,37 @@ public class Drag : MonoBehaviour
             }   
            
         }
+        if (gameObject.transform.name == "item4")
+        {
+            if (gameObject.transform.position.x > -4f)
+            {
+                if (gameObject.transform.position.x < 4f)
+                {
+                    if (gameObject.transform.position.y > -4f)
+                    {
+                        if (gameObject.transform.position.y < 4f)
+                        {
+                            GameObject.Find("hand").transform.position = new Vector2(8, 2.62f);
+                            // Each held frame counts one cut, so the step ends after 200 held
+                            // frames over the hair. spascript.Start resets the count.
+                            GameManager.Instance.c_hair++;
+                            if (GameManager.Instance.c_hair >= 200)
+                            {
+                                Destroy(GameObject.Find("item4").GetComponent<Drag>());
+                                GameObject.Find("scissor").GetComponent<AudioSource>().Stop();
+                                GameObject.Find("item4").GetComponent<Animator>().enabled = false;
+                                GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
+                                GameObject.Find("cmplt 1").GetComponent<AudioSource>().Play();
+                                iTween.MoveTo(GameObject.Find("item4"), iTween.Hash("x", 8.0f, "y", -3.82f, "easetype", iTween.EaseType.linear, "time", 0.8f));
+                                // Same unlock as the dryer step, here for button "5".
+                                GameObject.Find("5").GetComponent<tk2dButton>().enabled = true;
+                                iTween.ScaleTo(GameObject.Find("5"), iTween.Hash("scale", new Vector3(0.7f, 0.7f, 1f), "time", 0.5f, "looptype", iTween.LoopType.pingPong));
+                            }
+                        }
+                    }
+                }
+            }
+        }
         if (gameObject.transform.name == "item5")
         {
             if(gameObject.transform.position.x>-4f)

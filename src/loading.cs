@@ -36,6 +36,7 @@ public class loading : MonoBehaviour
         {
             // The int Random.Range excludes the upper bound, so this gives 0 to 5.
             int randNo = Random.Range(0, 6);
+            intertial[randNo].SetActive(true);
             GameManager.Instance.bLoader = false;
             GameManager.Instance.b_load_scen = false;
             GameObject.Find("bar").GetComponent<UnityEngine.UI.Image>().fillAmount = 0.71f;

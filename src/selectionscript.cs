@@ -54,6 +54,7 @@ public class selectionscript : MonoBehaviour {
 		iTween.ScaleTo (chr1, iTween.Hash ("scale", new Vector3 (0.9f, 1.1f, 1), "looptype", iTween.LoopType.pingPong, "time", 0.3f));
 		iTween.ScaleTo (chr1, iTween.Hash ("scale", new Vector3 (1, 1, 1), "time", 0.3f));
 		ch1 = true;
+		ch2 = false;
 		yield return new WaitForSeconds(0.1f);
 	}
 	IEnumerator chr2_btn()
@@ -69,6 +70,7 @@ public class selectionscript : MonoBehaviour {
 		iTween.ScaleTo (chr2, iTween.Hash ("scale", new Vector3 (0.9f, 1.1f, 1), "looptype", iTween.LoopType.pingPong, "time", 0.3f));
 		iTween.ScaleTo (chr2, iTween.Hash ("scale", new Vector3 (1, 1, 1), "time", 0.3f));
 		ch2 = true;
+		ch1 = false;
 		yield return new WaitForSeconds(0.1f);
 
 	}
@@ -79,8 +81,8 @@ public class selectionscript : MonoBehaviour {
 		final_p.Play ();
 		scmp.Play ();
 		yield return new WaitForSeconds(2f);
-		// Both branches load the same scene; ch1 is set true in Start and never cleared here, so
-		// the first branch is always taken.
+		// Both branches load the same scene; each character button clears the other flag, and the
+		// spa and makeup scenes read them to show the picked character.
 		if (ch1) {
 			GameManager.Instance.bLoader = true;
 			LoadingScene.SceneNumber = 3;
