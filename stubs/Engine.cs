@@ -17,7 +17,7 @@ namespace UnityEngine
         /// <summary>The build's scenes in order: the build index is the place.</summary>
         public static (string name, Action build)[] Scenes = new (string, Action)[0];
 
-        public static double time { get; private set; }
+        static double time => frame * (double)FrameTime;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static bool building;
@@ -39,7 +39,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             routines.Clear();
             touching.Clear();
-            time = frame = 0;
+            frame = 0;
             pendingScene = -1;
             pressed = held = null;
             pressNow = releaseNow = false;
@@ -93,7 +93,6 @@ namespace UnityEngine
             destroyQueue.Clear();
             keyDown = null;
             frame++;
-            time = frame * (double)FrameTime;
         }
 
         static List<MonoBehaviour> Behaviours() =>
@@ -107,7 +106,7 @@ namespace UnityEngine
             else pendingScene = index;
         }
 
-        /// <summary>Every object not kept goes, the builder runs, then Awake, once the fields are set.</summary>
+        /// <summary>Every object not kept goes and the builder runs; Frame then wakes the new behaviours, once the fields are set.</summary>
         static void LoadNow()
         {
             int index = pendingScene;
@@ -119,7 +118,6 @@ namespace UnityEngine
             building = true;
             try { Scenes[index].build(); }
             finally { building = false; }
-            foreach (var b in Behaviours()) Awake(b);
         }
 
         static void Kill(GameObject go)
