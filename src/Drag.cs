@@ -36,7 +36,7 @@ public class Drag : MonoBehaviour
         GameObject.Find("btnclick").GetComponent<AudioSource>().Play();
         if (gameObject.transform.name == "item1")
         {
-            iTween.ScaleTo(GameObject.Find("hand1"), iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.5f));
+            iTween.ScaleTo(GameObject.Find("item1"), iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.5f));
             GameObject.Find("hand").transform.position = new Vector2(1.7f, 2.62f);
         }
         if (gameObject.transform.name == "hand1")
@@ -240,7 +240,7 @@ public class Drag : MonoBehaviour
                                     GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
                                     GameObject.Find("cmplt 1").GetComponent<AudioSource>().Play();
                                     iTween.MoveTo(GameObject.Find("item5"), iTween.Hash("x", -1.75f, "y", -2.71f, "easetype", iTween.EaseType.linear, "time", 0.8f, "delay", 1f));
-                                    iTween.MoveTo(GameObject.Find("item5"), iTween.Hash("x", 8.0f, "y", -4.63f, "easetype", iTween.EaseType.linear, "time", 1f, "delay", 1.2f));
+                                    iTween.MoveTo(GameObject.Find("item5"), iTween.Hash("x", 8.0f, "y", -4.63f, "easetype", iTween.EaseType.linear, "time", 1f, "delay", 1.8f));
                                     // Same unlock as the dryer step, here for button "6".
                                     GameObject.Find("6").GetComponent<tk2dButton>().enabled = true;
                                     iTween.ScaleTo(GameObject.Find("6"), iTween.Hash("scale", new Vector3(0.7f, 0.7f, 1f), "time", 0.5f, "looptype", iTween.LoopType.pingPong));

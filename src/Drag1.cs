@@ -20,12 +20,17 @@ public class Drag1 : MonoBehaviour
     /// sets z to 0.
     /// </summary>
     public Vector2 pos;
+    /// <summary>
+    /// Set once the held colour is full; the lipstick then rests at pos until it is let go.
+    /// </summary>
+    private bool applied;
 
 
     private void OnMouseDown()
     {
         offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
         Cursor.visible = true;
+        applied = false;
         if (ActionDownEvent != null)
         {
             ActionDownEvent();
@@ -60,6 +65,10 @@ public class Drag1 : MonoBehaviour
     /// </summary>
     private void OnMouseDrag()
     {
+        if (applied)
+        {
+            return;
+        }
         var curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
         var curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
         transform.position = curPosition;
@@ -85,18 +94,18 @@ public class Drag1 : MonoBehaviour
                                 Debug.Log("asscfvf");
                                 // The held colour gains 0.005 alpha per frame and the other three
                                 // lose the same, so one colour replaces another, taking 200 frames
-                                // from 0 to 1. Color does not clamp alpha: a colour faded for long
-                                // keeps dropping below 0, and from -0.5 it needs 300 frames to
-                                // reach 1.
+                                // from 0 to 1. Color does not clamp alpha, so Mathf.Max keeps the
+                                // faded ones from dropping below 0.
                                 GameObject.Find("lips1").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips1").GetComponent<SpriteRenderer>().color.a + 0.005f);
-                                GameObject.Find("lips2").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips2").GetComponent<SpriteRenderer>().color.a - 0.005f);
-                                GameObject.Find("lips3").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips3").GetComponent<SpriteRenderer>().color.a - 0.005f);
-                                GameObject.Find("lips4").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips4").GetComponent<SpriteRenderer>().color.a - 0.005f);
+                                GameObject.Find("lips2").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Max(0, GameObject.Find("lips2").GetComponent<SpriteRenderer>().color.a - 0.005f));
+                                GameObject.Find("lips3").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Max(0, GameObject.Find("lips3").GetComponent<SpriteRenderer>().color.a - 0.005f));
+                                GameObject.Find("lips4").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Max(0, GameObject.Find("lips4").GetComponent<SpriteRenderer>().color.a - 0.005f));
                                 // The >= test matters because repeated 0.005 steps do not land
                                 // exactly on 1.
                                 if (GameObject.Find("lips1").GetComponent<SpriteRenderer>().color.a >= 1)
                                 {
                                     gameObject.transform.position = pos;
+                                    applied = true;
                                     iTween.ScaleTo(GameObject.Find("l1"), iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.3f));
                                     GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
                                     GameObject.Find("cmplt 1").GetComponent<AudioSource>().Play();
@@ -105,13 +114,14 @@ public class Drag1 : MonoBehaviour
                             else if (GameManager.Instance.c_lips == 2)
                             {
                                 Debug.Log("asscfvf");
-                                GameObject.Find("lips1").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips1").GetComponent<SpriteRenderer>().color.a - 0.005f);
+                                GameObject.Find("lips1").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Max(0, GameObject.Find("lips1").GetComponent<SpriteRenderer>().color.a - 0.005f));
                                 GameObject.Find("lips2").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips2").GetComponent<SpriteRenderer>().color.a + 0.005f);
-                                GameObject.Find("lips3").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips3").GetComponent<SpriteRenderer>().color.a - 0.005f);
-                                GameObject.Find("lips4").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips4").GetComponent<SpriteRenderer>().color.a - 0.005f);
+                                GameObject.Find("lips3").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Max(0, GameObject.Find("lips3").GetComponent<SpriteRenderer>().color.a - 0.005f));
+                                GameObject.Find("lips4").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Max(0, GameObject.Find("lips4").GetComponent<SpriteRenderer>().color.a - 0.005f));
                                 if (GameObject.Find("lips2").GetComponent<SpriteRenderer>().color.a >= 1)
                                 {
                                     gameObject.transform.position = pos;
+                                    applied = true;
                                     iTween.ScaleTo(GameObject.Find("l2"), iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.3f));
                                     GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
                                     GameObject.Find("cmplt 1").GetComponent<AudioSource>().Play();
@@ -120,13 +130,14 @@ public class Drag1 : MonoBehaviour
                             else if (GameManager.Instance.c_lips == 3)
                             {
                                 Debug.Log("asscfvf");
-                                GameObject.Find("lips1").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips1").GetComponent<SpriteRenderer>().color.a - 0.005f);
-                                GameObject.Find("lips2").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips2").GetComponent<SpriteRenderer>().color.a - 0.005f);
+                                GameObject.Find("lips1").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Max(0, GameObject.Find("lips1").GetComponent<SpriteRenderer>().color.a - 0.005f));
+                                GameObject.Find("lips2").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Max(0, GameObject.Find("lips2").GetComponent<SpriteRenderer>().color.a - 0.005f));
                                 GameObject.Find("lips3").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips3").GetComponent<SpriteRenderer>().color.a + 0.005f);
-                                GameObject.Find("lips4").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips4").GetComponent<SpriteRenderer>().color.a - 0.005f);
+                                GameObject.Find("lips4").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Max(0, GameObject.Find("lips4").GetComponent<SpriteRenderer>().color.a - 0.005f));
                                 if (GameObject.Find("lips3").GetComponent<SpriteRenderer>().color.a >= 1)
                                 {
                                     gameObject.transform.position = pos;
+                                    applied = true;
                                     iTween.ScaleTo(GameObject.Find("l3"), iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.3f));
                                     GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
                                     GameObject.Find("cmplt 1").GetComponent<AudioSource>().Play();
@@ -135,13 +146,14 @@ public class Drag1 : MonoBehaviour
                             else if (GameManager.Instance.c_lips == 4)
                             {
                                 Debug.Log("asscfvf");
-                                GameObject.Find("lips1").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips1").GetComponent<SpriteRenderer>().color.a - 0.005f);
-                                GameObject.Find("lips2").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips2").GetComponent<SpriteRenderer>().color.a - 0.005f);
-                                GameObject.Find("lips3").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips3").GetComponent<SpriteRenderer>().color.a - 0.005f);
+                                GameObject.Find("lips1").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Max(0, GameObject.Find("lips1").GetComponent<SpriteRenderer>().color.a - 0.005f));
+                                GameObject.Find("lips2").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Max(0, GameObject.Find("lips2").GetComponent<SpriteRenderer>().color.a - 0.005f));
+                                GameObject.Find("lips3").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Max(0, GameObject.Find("lips3").GetComponent<SpriteRenderer>().color.a - 0.005f));
                                 GameObject.Find("lips4").GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, GameObject.Find("lips4").GetComponent<SpriteRenderer>().color.a + 0.005f);
                                 if (GameObject.Find("lips4").GetComponent<SpriteRenderer>().color.a >= 1)
                                 {
                                     gameObject.transform.position = pos;
+                                    applied = true;
                                     iTween.ScaleTo(GameObject.Find("l4"), iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.3f));
                                     GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
                                     GameObject.Find("cmplt 1").GetComponent<AudioSource>().Play();

@@ -112,20 +112,20 @@ public class PopUpScript : MonoBehaviour
     public void rate_btn_fun()
     {
         click_sound.Play();
-        // Only the Android link is opened on every platform; the IOS fields are never read.
-        Application.OpenURL(Android_Rate_us_link);
+        // iPhone gets the IOS link, every other platform the Android one.
+        Application.OpenURL(Application.platform == RuntimePlatform.IPhonePlayer ? IOS_Rate_us_link : Android_Rate_us_link);
     }
 
     public void more_btn_fun()
     {
         click_sound.Play();
-        Application.OpenURL(Android_MoreGame_link);
+        Application.OpenURL(Application.platform == RuntimePlatform.IPhonePlayer ? IOS_MoreGames_link : Android_MoreGame_link);
     }
 
     public void privacy_btn_fun()
     {
         click_sound.Play();
-        Application.OpenURL(Android_Privacy_policy_link);
+        Application.OpenURL(Application.platform == RuntimePlatform.IPhonePlayer ? IOS_privacy_policy_link : Android_Privacy_policy_link);
     }
 
     public void exit_game_btn_fun()

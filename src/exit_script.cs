@@ -10,9 +10,9 @@ public class exit_script : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-       // GetKey is true on every frame the key is held, so these tweens are added again on each of
-       // those frames.
-       if(Input.GetKey(KeyCode.Escape))
+       // GetKeyDown is true only on the frame the key goes down, so holding it adds these tweens
+       // once.
+       if(Input.GetKeyDown(KeyCode.Escape))
         {
             popup.SetActive(true);
             iTween.MoveTo(cont, iTween.Hash("x", -14.19f, "time", 2,

@@ -387,8 +387,10 @@ public class spascript : MonoBehaviour
         yield return new WaitForSeconds(3);
         iTween.ScaleTo(txt, iTween.Hash("scale", new Vector3(0, 0, 0), "time", 0.3f));
         yield return new WaitForSeconds(0.5f);
-        // Only button 1 gets the hint pulse. Pressing it replaces this loop with the shrink tween.
-        iTween.ScaleTo(g_butn[1], iTween.Hash("scale", new Vector3(0.6f, 0.6f, 1), "looptype", iTween.LoopType.pingPong, "time", 0.5f));
+        // Only button 1 gets the hint pulse, and only while it has not been pressed. Pressing it
+        // replaces this loop with the shrink tween.
+        if (g_butn[1].GetComponent<tk2dButton>().enabled)
+            iTween.ScaleTo(g_butn[1], iTween.Hash("scale", new Vector3(0.6f, 0.6f, 1), "looptype", iTween.LoopType.pingPong, "time", 0.5f));
     }
 
     IEnumerator eyes_work()

@@ -238,6 +238,11 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => Engine.keyDown == key;
     }
 
+    public static class Mathf
+    {
+        public static float Max(float a, float b) => Math.Max(a, b);
+    }
+
     public static class Cursor
     {
         public static bool visible = true;
@@ -279,8 +284,13 @@ namespace UnityEngine
         }
     }
 
+    public enum RuntimePlatform { Android, IPhonePlayer }
+
     public static class Application
     {
+        /// <summary>The host stands in for an Android device.</summary>
+        public static RuntimePlatform platform => RuntimePlatform.Android;
+
         /// <summary>Set by Quit; the host ends then.</summary>
         public static bool hasQuit;
 

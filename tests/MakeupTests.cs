@@ -64,10 +64,17 @@ public class MakeupTests
         Play.Run("release", "press l2", "move -0.5 -1 3", "wait 3.4");
         Assert.Equal(2, GameManager.Instance.c_lips);
         Assert.True(Play.Alpha("lips2") >= 1);
-        Assert.True(Play.Alpha("lips1") < 0 && Play.Alpha("lips3") < 0 && Play.Alpha("lips4") < 0);
         Assert.True(Play.Part<ParticleSystem>("Gud").isPlaying && Play.Part<AudioSource>("cmplt 1").isPlaying);
-        Play.Run("release");
+        // Once full, the colour stops and the lipstick rests at its spot while still held.
+        Play.Run("move -0.6 -1.1 30", "move 3 1 30");
+        Assert.Equal(1f, Play.Alpha("lips2"), 2);
         Play.At("l2", 5, 0.6f);
+        Assert.Equal(0f, Play.Alpha("lips1") + Play.Alpha("lips3") + Play.Alpha("lips4"));
+        // A faded colour starts again from 0, so the next one takes the same time.
+        Play.Run("release", "press l3", "move -0.5 -1 3", "wait 3.4");
+        Assert.True(Play.Alpha("lips3") >= 1);
+        Play.Run("release");
+        Play.At("l3", 5, -0.6f);
     }
 
     [Fact]
